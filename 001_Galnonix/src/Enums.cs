@@ -19,7 +19,7 @@ namespace Galnonix
 		/// <summary>
 		/// Returns a stream id to pass to Pause or Stop.
 		/// </summary>
-		int Play(int soundId,float leftVolume, float righttVolume, int priority, int Loop, float Rate);
+		int Play(int soundId,float leftVolume, float righttVolume, int priority, int Loop, float Rate = 1.0f);
 		void AutoPause();
 		void AutoResume();
 		void Pause(int stramID);
