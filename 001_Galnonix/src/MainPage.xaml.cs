@@ -66,12 +66,12 @@ namespace Galnonix
 
             sp = DependencyService.Get<IAudioPlayer>();
 
-            // On first run the key is stored as true and the instructions stay visible. The game
-            // then starts only from GotIt. On later runs it is skipped and the game starts
-            // immediately.
+            // On first run the key is stored as false and the instructions stay visible. The game
+            // then starts only from GotIt, which stores it as true. On later runs after GotIt the
+            // instructions are skipped and the game starts immediately.
             if (!Application.Current.Properties.TryGetValue("bGotIt", out object bGotIt))
             {
-                bGotIt = true;
+                bGotIt = false;
                 Application.Current.Properties.Add("bGotIt", bGotIt);
                 Application.Current.SavePropertiesAsync();
             }

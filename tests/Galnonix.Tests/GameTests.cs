@@ -113,5 +113,17 @@ namespace Galnonix.Tests
                 "sound: play bounce rate 1.34 loop 0 -> stream 1\n" +
                 "image: mosquito.png\nlabel: 71 (#9000FF00)\n" + Help, output);
         }
+
+        [Fact]
+        public void LaterRun_SkipsInstructionsOnlyAfterGotIt()
+        {
+            string store = NewStore();
+            Phone(store, "tap Got It!");
+            Assert.Equal(Mosquito70, Phone(store, "show"));
+
+            store = NewStore();
+            Phone(store, "show");
+            Assert.Equal(Intro + Instructions + Help, Phone(store, "wait 300", "move 0 0 -1", "show"));
+        }
     }
 }
