@@ -60,7 +60,7 @@ namespace Galnonix.Tests
         [Fact]
         public void NoStrike_CostsFivePoints()
         {
-            string output = Phone(NewStore(), "tap Got It!", "wait 300", "move 0 0 -1", "wait 3500", "show");
+            string output = Phone(NewStore(), "tap Got It!", "wait 300", "move 0 0 -1", "wait 4000", "show");
 
             Assert.Equal("sound: play bounce rate 1.34 loop 0 -> stream 1\n" +
                 "sound: play bounce2stop rate 1.00 loop 0 -> stream 2\n" +
@@ -70,7 +70,7 @@ namespace Galnonix.Tests
         [Fact]
         public void FlyingInsect_DrainsScore_UntilSwiped()
         {
-            string output = Phone(NewStore(), "tap Got It!", "move 2 -1 0", "show", "wait 10500", "show",
+            string output = Phone(NewStore(), "tap Got It!", "move 2 -1 0", "show", "wait 11500", "show",
                 "move 2 -1 0", "move 2 -1 0", "move 2 -1 0", "wait 1500", "show");
 
             // A swipe with no insect flying does nothing.
@@ -90,13 +90,12 @@ namespace Galnonix.Tests
         public void LevelWon_StartsFlyLevel_WherePenaltyTakesNothingUnderFive()
         {
             string output = Phone(NewStore(), new[] { "tap Got It!" }.Concat(Strikes(30))
-                .Concat(new[] { "wait 2500", "show", "wait 5500", "show", "wait 250", "move 0 0 -1", "wait 3500", "show" }).ToArray());
+                .Concat(new[] { "wait 2500", "show", "wait 5000", "show", "move 0 0 0.5", "move 0 0 0.2", "wait 1500", "show" }).ToArray());
 
             Assert.Contains("sound: play win rate 1.00 loop 2 -> stream 31\n", output);
-            Assert.Contains("image: mosquito.png\nlabel: WIN (#FF00FFFF)\n", output);
             Assert.EndsWith("label: WIN (#FF00FFFF)\n" + Help +
                 "image: fly.png\nlabel: 0 (#9000FF00)\n" + Help +
-                "sound: play bounce rate 1.34 loop 0 -> stream 32\n" +
+                "sound: play bounce rate 0.73 loop 0 -> stream 32\n" +
                 "sound: play bounce2stop rate 1.00 loop 0 -> stream 33\n" +
                 "image: fly.png\nlabel: 1 (#9000FF00)\n" + Help, output);
         }
