@@ -108,13 +108,24 @@ namespace Galnonix
                 return;
             }
 
-            IsOnActiveGame = true;
             sp.AutoResume();
-            // This recreates all three timers as disarmed, which drops any pending insect or
-            // penalty schedule from before the pause.
-            RespondToTimersElapsed();
-            
+            ResumeGame();
 
+        }
+
+        // Makes a paused level active again and rearms what its timers disarmed while it was
+        // paused: the score drop of a flying insect, else the next insect. A win animation stays
+        // inactive; it starts the next level itself.
+        void ResumeGame()
+        {
+            IsOnActiveGame = CurrentLevel == GameLevels.Mosquito || CurrentLevel == GameLevels.Fly || CurrentLevel == GameLevels.Wasp;
+            if (!IsOnActiveGame)
+                return;
+
+            if (IsOnFlyingInsect)
+                ScoreDropWhileInsectIsFlyingTimer.Change(ScoreDropWhileInsectIsFlyingTimerIntervalStartSlowest, -1);
+            else
+                StartFlyingInsectTimer.Change(rnd.Next(5000, 20000), -1);  // random new insect in 5-20 seconds; no periodic
         }
 
         void PlayGame()
@@ -139,7 +150,9 @@ namespace Galnonix
                 {
                     case GameLevels.Mosquito:
 
-                        IsOnActiveGame = true;
+                        // A level that starts while the instructions show, after Help during a win
+                        // animation, stays paused until GotIt.
+                        IsOnActiveGame = !grdInstructions.IsVisible;
               
                         // Only the first level sets a starting score. Later levels begin from the
                         // 0 set in the preceding win case.
@@ -170,7 +183,7 @@ namespace Galnonix
                     //************ 
                     case GameLevels.Fly:
 
-                        IsOnActiveGame = true;
+                        IsOnActiveGame = !grdInstructions.IsVisible;
                         lblGameThisLevelScore.Text = ThisLevelScore.ToString();
                         ThisLevelInsectImageSource = "fly.png";
                         ThisLevelInsectSound = sp.fly;
@@ -194,7 +207,7 @@ namespace Galnonix
                     //************ 
                     case GameLevels.Wasp:
 
-                        IsOnActiveGame = true;
+                        IsOnActiveGame = !grdInstructions.IsVisible;
                         lblGameThisLevelScore.Text = ThisLevelScore.ToString();
                         ThisLevelInsectImageSource = "wasp.png";
                         ThisLevelInsectSound = sp.wasp;
@@ -274,10 +287,12 @@ namespace Galnonix
             {
                 sp.Play(sp.win, 1.0f, 1.0f, 1, 2);  // Level success sound
 
-                // This blocks the calling thread for a second before the insect sound is paused
-                // and the label shrinks.
-                System.Threading.Thread.Sleep(1000);  // Wait for li'l mosquito to fly away
-                sp.Pause(ThisLevelFlyingInsectSoundPlayInst);
+                // The insect sound is paused a second later, without blocking the main thread.
+                Device.StartTimer(TimeSpan.FromSeconds(1), () =>  // Wait for li'l mosquito to fly away
+                {
+                    sp.Pause(ThisLevelFlyingInsectSoundPlayInst);
+                    return false;
+                });
 
                 lblGameThisLevelScore.FontSize = FONT_SIZE_WIN;
 
@@ -621,7 +636,10 @@ namespace Galnonix
             grdGameControls.IsVisible = !grdGameControls.IsVisible;
 
             // The game is paused while settings are shown and resumed when they close.
-            IsOnActiveGame = !grdSettings.IsVisible;
+            if (grdSettings.IsVisible)
+                IsOnActiveGame = false;
+            else
+                ResumeGame();
 
         }
 

@@ -89,11 +89,14 @@ namespace Galnonix.Tests
         [Fact]
         public void LevelWon_StartsFlyLevel_WherePenaltyTakesNothingUnderFive()
         {
+            // Got It during the win animation, and Help held while the next level starts, leave
+            // strikes unscored until Got It.
             string output = Phone(NewStore(), new[] { "tap Got It!" }.Concat(Strikes(30))
-                .Concat(new[] { "wait 2500", "show", "wait 5000", "show", "move 0 0 0.5", "move 0 0 0.2", "wait 1500", "show" }).ToArray());
+                .Concat(new[] { "tap Help30gw.png", "tap Got It!", "wait 205", "move 0 0 -1", "tap Help30gw.png", "wait 2300", "show",
+                    "wait 5000", "move 0 0 -1", "tap Got It!", "show", "move 0 0 0.5", "move 0 0 0.2", "wait 1500", "show" }).ToArray());
 
             Assert.Contains("sound: play win rate 1.00 loop 2 -> stream 31\n", output);
-            Assert.EndsWith("label: WIN (#FF00FFFF)\n" + Help +
+            Assert.EndsWith("label: WIN (#FF00FFFF)\n" + Instructions + Help + "sound: autoresume\n" +
                 "image: fly.png\nlabel: 0 (#9000FF00)\n" + Help +
                 "sound: play bounce rate 0.73 loop 0 -> stream 32\n" +
                 "sound: play bounce2stop rate 1.00 loop 0 -> stream 33\n" +
@@ -103,14 +106,25 @@ namespace Galnonix.Tests
         [Fact]
         public void Help_PausesGame_GotItResumes()
         {
+            // The second pause outlasts the first insect's schedule: Got It schedules the next.
             string output = Phone(NewStore(), "tap Got It!", "wait 300", "tap Help30gw.png", "move 0 0 -1", "show",
-                "tap Got It!", "wait 300", "move 0 0 -1", "show");
+                "tap Got It!", "wait 300", "move 0 0 -1", "show", "tap Help30gw.png", "wait 10000", "tap Got It!", "wait 20500", "show");
 
-            Assert.Equal("sound: autopause\n" +
+            Assert.StartsWith("sound: autopause\n" +
                 "image: mosquito.png\nlabel: 70 (#9000FF00)\n" + Instructions + Help +
                 "sound: autoresume\n" +
                 "sound: play bounce rate 1.34 loop 0 -> stream 1\n" +
-                "image: mosquito.png\nlabel: 71 (#9000FF00)\n" + Help, output);
+                "image: mosquito.png\nlabel: 71 (#9000FF00)\n" + Help +
+                "sound: autopause\nsound: autoresume\nsound: play mosquito rate 1.00 loop -1", output);
+            Assert.Matches(@"label: \d+ \(#90FF0000\)\n" + Help + "$", output);
+        }
+
+        [Fact]
+        public void Help_WhileInsectFlies_GotItResumesScoreDrop()
+        {
+            string output = Phone(NewStore(), "tap Got It!", "wait 11000", "tap Help30gw.png", "wait 1000", "tap Got It!", "wait 1000");
+
+            Assert.Contains("sound: autoresume\nsound: play tick", output);
         }
 
         [Fact]
