@@ -1,4 +1,4 @@
-// Stand-in for the Android calls that 002_GalnonixDroid makes: a 1080x1920 screen at density 3 and
+// Stand-in for the Android calls that Galnonix.Droid makes: a 1080x1920 screen at density 3 and
 // a SoundPool that prints each call instead of playing.
 using System;
 using System.Collections.Generic;
