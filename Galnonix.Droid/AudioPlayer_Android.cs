@@ -87,21 +87,21 @@ namespace Galnonix.Droid
         /// on failure, is what Pause and Stop expect. Loop -1 repeats forever and Rate runs from
         /// 0.5 to 2.0.
         /// </summary>
-        public int Play(int soundId, float leftVolume, float righttVolume, int priority, int Loop, float Rate)
+        public int Play(int soundId, float leftVolume, float rightVolume, int priority, int Loop, float Rate)
         {
-            return sp.Play(soundId, leftVolume, righttVolume, priority, Loop, Rate);
+            return sp.Play(soundId, leftVolume, rightVolume, priority, Loop, Rate);
         }
 
-        public void Pause(int stramID)
+        public void Pause(int streamID)
         {
-            sp.Pause(stramID);
+            sp.Pause(streamID);
         }
 
-        public void Stop(int stramID)
+        public void Stop(int streamID)
         {
             sp.Stop(Resource.Raw.mosquito); //I don't why but without this it doesn't stop...
 
-            sp.Stop(stramID);
+            sp.Stop(streamID);
         }
 
         private void InitSoundVars()

@@ -19,11 +19,11 @@ namespace Galnonix
 		/// <summary>
 		/// Returns a stream id to pass to Pause or Stop.
 		/// </summary>
-		int Play(int soundId,float leftVolume, float righttVolume, int priority, int Loop, float Rate = 1.0f);
+		int Play(int soundId,float leftVolume, float rightVolume, int priority, int Loop, float Rate = 1.0f);
 		void AutoPause();
 		void AutoResume();
-		void Pause(int stramID);
-		void Stop(int stramID);
+		void Pause(int streamID);
+		void Stop(int streamID);
 		
 		int bounce { get; set; }
 		int bounce2stop { get; set; }

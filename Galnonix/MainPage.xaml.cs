@@ -17,7 +17,7 @@ namespace Galnonix
         const int FONT_SIZE_SCORE = 250;
         int ScoreDropWhileInsectIsFlyingTimerIntervalStartSlowest = 700;
         int ScoreDropWhileInsectIsFlyingTimerIntervalFastest = 50;
-        TimeSpan tsScoreDropWhileInsectIsFlyingTimerIntervalSlowestToFastes = TimeSpan.FromSeconds(5);
+        TimeSpan tsScoreDropWhileInsectIsFlyingTimerIntervalSlowestToFastest = TimeSpan.FromSeconds(5);
         Color ScoreLabelColorUp   = Color.FromHex("#9000ff00");
         Color ScoreLabelColorDown = Color.FromHex("#90ff0000");
         Color WinLabelColor       = Color.Cyan;
@@ -270,7 +270,7 @@ namespace Galnonix
                 TimeSpan ts = DateTime.Now.Subtract(dtScoreDropWhileInsectIsFlying);
                 // Same slowest-to-fastest ramp as the ScoreDropWhileInsectIsFlyingTimer callback,
                 // driven by Device.StartTimer on the UI thread instead.
-                double pct = Math.Min(1.0, ts.TotalMilliseconds / tsScoreDropWhileInsectIsFlyingTimerIntervalSlowestToFastes.TotalMilliseconds);
+                double pct = Math.Min(1.0, ts.TotalMilliseconds / tsScoreDropWhileInsectIsFlyingTimerIntervalSlowestToFastest.TotalMilliseconds);
                 SingleValScoreDropDownNextDue =
                     (int)(ScoreDropWhileInsectIsFlyingTimerIntervalFastest +
                         (ScoreDropWhileInsectIsFlyingTimerIntervalStartSlowest -
@@ -579,7 +579,7 @@ namespace Galnonix
 
                     // pct grows from 0 to 1 over the 5 s since the insect appeared. The next delay
                     // shrinks linearly from 700 ms to 50 ms; at 2.5 s it is 50 + 650·0.5 = 375 ms.
-                    double pct = Math.Min(1.0, ts.TotalMilliseconds / tsScoreDropWhileInsectIsFlyingTimerIntervalSlowestToFastes.TotalMilliseconds);
+                    double pct = Math.Min(1.0, ts.TotalMilliseconds / tsScoreDropWhileInsectIsFlyingTimerIntervalSlowestToFastest.TotalMilliseconds);
 
                     int ScoreDropWhileInsectIsFlyingNextDue =
                         (int)(ScoreDropWhileInsectIsFlyingTimerIntervalFastest +
